@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class DamageUpgradePanel : MonoBehaviour
+{
+    public void OnUpgrade()
+    {
+    }
+}

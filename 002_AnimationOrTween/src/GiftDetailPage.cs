@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class GiftDetailPage : MonoBehaviour {
+    public void OnBuy()
+    {
+    }
+}
