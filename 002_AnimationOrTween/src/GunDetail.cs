@@ -36,12 +36,14 @@ public class GunDetail : MonoBehaviour
     void OnEnable()
     {
         Data.gunUpdateEvent += OnGunUpdate;
+        PaymentUtil.paySuccess += OnBuyResult;
         OnGunUpdate();
     }
 
     void OnDisable()
     {
         Data.gunUpdateEvent -= OnGunUpdate;
+        PaymentUtil.paySuccess -= OnBuyResult;
     }
 
     public void OnBuy()

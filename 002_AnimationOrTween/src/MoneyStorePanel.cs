@@ -112,9 +112,9 @@ public class MoneyStorePanel : MonoBehaviour
 	}
 	 
 	public void OnBuyResult(BuyResult result){
-		if(result == BuyResult.Cancel){
+		if(result == BuyResult.cancel){
 			Toast.MakeToast(Localization.Get("PAY_CANCEL"), ToastTime.Short);
-		}else if(result == BuyResult.Fail){
+		}else if(result == BuyResult.fail){
 			Toast.MakeToast(Localization.Get("PAY_FAIL"), ToastTime.Short);
 		}else{
 			Toast.MakeToast(Localization.Get("PAY_SUCCESS"), ToastTime.Short);

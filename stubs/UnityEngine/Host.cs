@@ -289,7 +289,7 @@ namespace UnityEngine
 			foreach (FieldInfo f in component.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
 			{
 				Type t = f.FieldType;
-				if ((Object)f.GetValue(component) != null || !typeof(Object).IsAssignableFrom(t)) continue;
+				if (!typeof(Object).IsAssignableFrom(t) || (Object)f.GetValue(component) != null) continue;
 				if (t == typeof(AudioClip) || t == typeof(AnimationClip)) { f.SetValue(component, Activator.CreateInstance(t, f.Name)); continue; }
 				if (t != typeof(GameObject) && !typeof(Component).IsAssignableFrom(t) || t.IsAbstract) continue;
 				GameObject child = new GameObject(f.Name);

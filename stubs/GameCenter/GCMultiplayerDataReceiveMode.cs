@@ -1,0 +1,7 @@
+// Stand-in for the Game Center plugin's data send modes.
+namespace GameCenter {
+	public enum GCMultiplayerDataReceiveMode {
+		Reliable,
+		Unreliable,
+	}
+}
