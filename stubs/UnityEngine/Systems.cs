@@ -96,6 +96,8 @@ namespace UnityEngine
 	public class Camera : Behaviour
 	{
 		public float fieldOfView = 60;
+		public bool orthographic;
+		public float orthographicSize = 5;
 
 		public static Camera main
 		{
@@ -112,7 +114,8 @@ namespace UnityEngine
 
 		public Vector3 ScreenToWorldPoint(Vector3 s)
 		{
-			Vector3 l = new Vector3((s.x - Screen.width / 2f) / Focal * s.z, (s.y - Screen.height / 2f) / Focal * s.z, s.z);
+			float k = orthographic ? orthographicSize * 2 / Screen.height : s.z / Focal;
+			Vector3 l = new Vector3((s.x - Screen.width / 2f) * k, (s.y - Screen.height / 2f) * k, s.z);
 			return transform.position + transform.rotation * l;
 		}
 	}
