@@ -184,10 +184,10 @@ public class Player : MonoBehaviour {
         // Clamped so the highlight never passes the last mission.
         Data.Self.HighlightMission = Mathf.Clamp(Data.Self.CurrentMission + 1, 0, ma1.missions.Length - 1);
         Data.Self.Money += Money;
-        config.Level = toLevel;
         Data.Self.Experience = PreExp + Exp - str;
         Data.Self.SetRankOfLevel(Data.Self.CurrentMission, Rank);
 		Umeng.GA.Bonus(Money, Umeng.GA.BonusSource.Source4);
+        config.Level = toLevel;
     }
 
     public float HitRate {
