@@ -86,8 +86,9 @@ public class GameState : MonoBehaviour {
 			return;
 		}
 		completed = true;
-		Player.self.GameStatistic();
+		// The panel reads this mission's figures before the statistic raises the level.
 		UIManager.self.completePanel.SetActive(true);
+		Player.self.GameStatistic();
 	}
 
 	public void MissionFailed(){
