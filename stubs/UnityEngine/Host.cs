@@ -64,7 +64,8 @@ namespace UnityEngine
 		// Destroys every object and clears time, input, PlayerPrefs, the log and registrations.
 		public static void Reset()
 		{
-			objects.Where(g => g.transform.parent == null).ToList().ForEach(DestroyNow);
+			// Repeated: a script may create an object (such as Data.Self) while it is being torn down.
+			while (objects.Count > 0) objects.Where(g => g.transform.parent == null).ToList().ForEach(DestroyNow);
 			objects.Clear(); routines.Clear(); pendingDestroy.Clear(); timedDestroy.Clear(); levelQueue.Clear();
 			resources.Clear(); levels.Clear(); levelNames.Clear(); Log.Clear();
 			QuitRequested = false;
