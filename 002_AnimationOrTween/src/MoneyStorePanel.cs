@@ -107,6 +107,7 @@ public class MoneyStorePanel : MonoBehaviour
 	}
 
 	public void OnBuyMoney07(){
+		buyItem = "007";
 		GameObject child = NGUITools.AddChild(transform.parent.gameObject, giftPackPanel);
 		child.transform.localPosition = Vector3.forward * -800;
 	}
