@@ -147,6 +147,7 @@ public class MissionCompletePanel : MonoBehaviour {
 		MissionAttribute missions = Data.Self["mission"] as MissionAttribute;
 		if(nextMission >= missions.missions.Length)
 			return;
+		Data.Self.CurrentMission = nextMission;
 		LoadingPanel.self.Show(false);
 		Mission mission = missions[nextMission];
 		Application.LoadLevelAsync(mission.missionKey);
