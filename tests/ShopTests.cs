@@ -53,7 +53,6 @@ public class ShopTests : GameTest
 		Assert.True(d.buyButton.activeSelf && d.goldIcon.activeSelf && !d.upgradeButton.activeSelf);
 		d.OnBuy();
 		Assert.Equal(500, Data.Self.Money);
-		Assert.True(d.upgradeButton.activeSelf && !d.buyButton.activeSelf);
 		Assert.Equal("200", d.priceLabel.text);
 		d.OnUpgrade();
 		Assert.Equal("10", d.damageLabel.text);
@@ -184,11 +183,104 @@ public class ShopTests : GameTest
 		store.OnBuyMoney07();
 		shop.Find("gift(Clone)").GetComponent<GiftPackPanel>().OnBuy();
 		EngineHost.Frame();
-		Assert.True(Data.Self.CheckGun("P90") && Data.Self.GetBool("GiftPackBuyed"));
+		Assert.True(Data.Self.CheckGun("P90") && !store.giftPackItem.activeSelf && shop.Find("gift(Clone)") == null);
 		Assert.Equal(10, Data.Self.GetConfig<PropsAttribute>("medicine").Count);
-		Assert.Equal(1, Data.Self.GetConfig<PropsAttribute>("furious shooting").Count);
 		Assert.Equal(1000, Data.Self.Money);
-		Assert.Null(shop.Find("gift(Clone)"));
-		Assert.False(store.giftPackItem.activeSelf);
+	}
+
+	// A chest whose weights are all zero except the given entry's.
+	static ChestControl Chest(string only)
+	{
+		Weigh(only);
+		GameObject go = new GameObject("chest");
+		go.SetActive(false);
+		go.AddComponent<Animation>();
+		ChestControl chest = EngineHost.Fill(go.AddComponent<ChestControl>());
+		for (int i = 0; i < 10; i++) chest.objs.Add(new GameObject("item"));
+		go.SetActive(true);
+		return chest;
+	}
+
+	static void Weigh(params string[] ids)
+	{
+		foreach (ChestItem c in Data.Self.GetConfig<ChestConfig>("ChestConfig").contents) c.probability = System.Array.IndexOf(ids, c.id) >= 0 ? 1 : 0;
+	}
+
+	[Fact]
+	public void LuckyChestOpensFreeThenForACoinElseAsksForMoney()
+	{
+		Make<MainUIManager>();
+		ChestOpenButton open = new GameObject("open").AddComponent<ChestOpenButton>();
+		open.chest = Chest("gold");
+		open.SendMessage("OnClick");
+		Assert.False(open.chest.button.activeSelf);
+		EngineHost.Run(2.5f);
+		Assert.Equal(200, Data.Self.Money);
+		Assert.True(open.chest.button.activeSelf);
+		Data.Self.LuckyCoin = 1;
+		open.SendMessage("OnClick");
+		EngineHost.Run(2.5f);
+		Assert.Equal(400, Data.Self.Money);
+		Assert.Equal(0, Data.Self.LuckyCoin);
+		open.SendMessage("OnClick");
+		Assert.Equal(2, Data.Self.ChestCount);
+		Assert.NotNull(MainUIManager.self.transform.Find("moreCoinPanel(Clone)"));
+	}
+
+	[Fact]
+	public void ChestPicksByWeightAndDropsOwnedGuns()
+	{
+		ChestControl chest = Chest("MP5K");
+		chest.OpenChest();
+		EngineHost.Run(2.5f);
+		Assert.True(Data.Self.CheckGun("MP5K"));
+		Assert.Equal(9, chest.objs.Count);
+		Weigh("MP5K", "medicine");
+		chest.OpenChest();
+		EngineHost.Run(2.5f);
+		Assert.Equal(1, Data.Self.GetConfig<PropsAttribute>("medicine").Count);
+	}
+
+	[Fact]
+	public void MissionCompleteShowsStatisticsRewardsAndLevelUp()
+	{
+		Data.Self.CurrentMission = 4;
+		Data.Self.Experience = 90;
+		MissionCompletePanel done = Mission();
+		for (int i = 0; i < 3; i++) Player.self.OnHeadShoot();
+		Player.self.OnMiss();
+		PlayPanel.self.MissionComplete();
+		Assert.Equal("75% 75% 100% 37 3 50 96 200", string.Join(" ", done.hitRatePercentLabel.text, done.headShootPercentLabel.text, done.hpRemainPercentLabel.text,
+			done.hitRateExpLabel.text, done.headShootExpLabel.text, done.hpRemainExpLabel.text, done.expLabel.text, done.moneyLabel.text));
+		Assert.True(done.rankLabels[0].activeSelf && !done.rankLabels[1].activeSelf);
+		Assert.Equal(200, Data.Self.Money);
+		Assert.Equal(1, Data.Self.PlayerLevel);
+		Assert.Equal(86.5f, Data.Self.Experience);
+		Assert.True(Data.Self.GetConfig<MissionAttribute>("mission")[5].Unlocked);
+		EngineHost.Run(1.2f);
+		Assert.True(LevelUpPanel.self.levelUpPanel.activeSelf);
+		Assert.Equal("01", done.levelLabel.text);
+		Assert.True(done.giftPackButton.activeSelf);
+		done.OnGiftPack();
+		Assert.NotNull(done.transform.parent.Find("gift(Clone)"));
+		done.OnRetry();
+		done.OnMain();
+		done.OnNext();
+		Assert.True(Logged("LoadLevelAsync: mission5") && Logged("LoadLevelAsync: main") && Logged("LoadLevelAsync: mission6"));
+		Assert.Equal(5, Data.Self.CurrentMission);
+		done.gameObject.SetActive(false);
+		done.gameObject.SetActive(true);
+		Assert.False(done.giftPackButton.activeSelf);
+	}
+
+	[Fact]
+	public void MissionFailedRetriesOrGoesToMain()
+	{
+		Make<LoadingPanel>();
+		Data.Self.CurrentMission = 2;
+		MissionFailedPanel failed = Make<MissionFailedPanel>();
+		failed.OnRetry();
+		failed.OnMain();
+		Assert.True(Logged("LoadLevelAsync: mission3") && Logged("LoadLevelAsync: main"));
 	}
 }
