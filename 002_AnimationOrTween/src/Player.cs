@@ -211,7 +211,7 @@ public class Player : MonoBehaviour {
 
     public float HpRate {
         get {
-            return hp / config.hpOnLevel[preLevel];
+            return hp / config.MaxHP;
         }
     }
 
