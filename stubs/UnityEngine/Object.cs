@@ -36,7 +36,6 @@ namespace UnityEngine
 
 		public static Object Instantiate(Object original) { return EngineHost.Clone(original, null, null); }
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return EngineHost.Clone(original, position, rotation); }
-		public static T Instantiate<T>(T original) where T : Object { return (T)EngineHost.Clone(original, null, null); }
 
 		public static Object FindObjectOfType(Type type) { return FindObjectsOfType(type).FirstOrDefault(); }
 
@@ -174,8 +173,6 @@ namespace UnityEngine
 			EngineHost.Step(c);
 			return c;
 		}
-
-		public void StopAllCoroutines() { EngineHost.routines.RemoveAll(c => c.owner == this); }
 	}
 
 	[AttributeUsage(AttributeTargets.Field)]

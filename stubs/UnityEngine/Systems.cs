@@ -35,7 +35,7 @@ namespace UnityEngine
 		public static int width = 1136, height = 640;
 	}
 
-	public enum KeyCode { None, Backspace = 8, Return = 13, Escape = 27, Space = 32, Mouse0 = 323 }
+	public enum KeyCode { None, Escape = 27, Space = 32 }
 
 	public struct Touch
 	{
@@ -57,9 +57,7 @@ namespace UnityEngine
 		public static bool GetKey(KeyCode key) { return now.Contains(key); }
 		public static bool GetKeyDown(KeyCode key) { return now.Contains(key) && !before.Contains(key); }
 		public static bool GetKeyUp(KeyCode key) { return !now.Contains(key) && before.Contains(key); }
-		public static bool GetMouseButton(int button) { return button == 0 && mouseNow; }
 		public static bool GetMouseButtonDown(int button) { return button == 0 && mouseNow && !mouseBefore; }
-		public static bool GetMouseButtonUp(int button) { return button == 0 && !mouseNow && mouseBefore; }
 
 		public static void SetKey(KeyCode key, bool held) { if (held) next.Add(key); else next.Remove(key); }
 		public static void SetMouse(Vector3 position, bool held) { mouseNextPosition = position; mouseNext = held; }
@@ -303,8 +301,6 @@ namespace UnityEngine
 			string file = Directory.Exists(dir) ? Directory.GetFiles(dir, Path.GetFileName(path) + ".*").FirstOrDefault() : null;
 			return file == null ? null : new TextAsset { name = Path.GetFileName(path), text = File.ReadAllText(file) };
 		}
-
-		public static T Load<T>(string path) where T : Object { return Load(path) as T; }
 	}
 
 	public static class JsonUtility
