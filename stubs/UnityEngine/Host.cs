@@ -66,7 +66,7 @@ namespace UnityEngine
 		{
 			// Repeated: a script may create an object (such as Data.Self) while it is being torn down.
 			while (objects.Count > 0) objects.Where(g => g.transform.parent == null).ToList().ForEach(DestroyNow);
-			objects.Clear(); routines.Clear(); pendingDestroy.Clear(); timedDestroy.Clear(); levelQueue.Clear();
+			routines.Clear(); pendingDestroy.Clear(); timedDestroy.Clear(); levelQueue.Clear();
 			resources.Clear(); levels.Clear(); levelNames.Clear(); Log.Clear();
 			QuitRequested = false;
 			Application.loadedLevelName = "";
