@@ -47,7 +47,10 @@ public class ShopTests : GameTest
 	[Fact]
 	public void GunDetailShowsBuysAndUpgrades()
 	{
-		GunDetail d = Detail("MP5K", 1500);
+		GunDetail d = Detail("P2000", 1500);
+		Transform list = new GameObject("list").transform;
+		GunListItem mp5k = Gun("MP5K", list, 100), m82a1 = Gun("M82A1", list, 200);
+		mp5k.GetComponent<UICenterOnClick>().OnClick();
 		Assert.Equal("8", d.damageLabel.text);
 		Assert.Equal("1000", d.priceLabel.text);
 		Assert.True(d.buyButton.activeSelf && d.goldIcon.activeSelf && !d.upgradeButton.activeSelf);
@@ -57,8 +60,7 @@ public class ShopTests : GameTest
 		d.OnUpgrade();
 		Assert.Equal("10", d.damageLabel.text);
 		Assert.Equal(0.2f, d.levelStar.fillAmount);
-		Data.Self.CurrentChooseGun = "M82A1";
-		d.OnGunUpdate();
+		m82a1.GetComponent<UICenterOnClick>().OnClick();
 		Assert.Equal("￥6", d.priceLabel.text);
 		Assert.False(d.goldIcon.activeSelf);
 		Soomla.Store.answerPaid = true;
@@ -79,8 +81,11 @@ public class ShopTests : GameTest
 		d.OnBuy();
 		Assert.False(Data.Self.CheckGun("M82A1"));
 		Assert.True(Logged("Toast: " + Localization.Get("PAY_FAIL")));
+		Soomla.Store.answerPaid = true;
+		Make<MoneyStorePanel>().OnBuyMoney02();
+		Assert.False(Data.Self.CheckGun("M82A1"));
+		Assert.Equal(999 + Data.Self.GetConfig<GameConfig>("GameConfig").inAppPurchaseMoneys[1].gold, Data.Self.Money);
 		Data.Self.CurrentChooseGun = "P90";
-		d.OnGunUpdate();
 		Assert.True(d.p90Des.activeSelf && !d.buyButton.activeSelf);
 		Data.Self.CurrentChooseGun = "P2000";
 		for (int i = 0; i < 8; i++) d.OnUpgrade();

@@ -180,7 +180,10 @@ public class Data : MonoBehaviour {
 
     public string CurrentChooseGun {
         get { return PlayerPrefs.GetString("CurrentChooseGun", firstGun); }
-        set { PlayerPrefs.SetString("CurrentChooseGun", value); }
+        set {
+            PlayerPrefs.SetString("CurrentChooseGun", value);
+            OnGunUpdate();
+        }
     }
 
     public string CurrentChooseProps {

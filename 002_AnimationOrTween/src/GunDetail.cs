@@ -36,7 +36,6 @@ public class GunDetail : MonoBehaviour
     void OnEnable()
     {
         Data.gunUpdateEvent += OnGunUpdate;
-        PaymentUtil.paySuccess += OnBuyResult;
         OnGunUpdate();
     }
 
@@ -60,6 +59,7 @@ public class GunDetail : MonoBehaviour
             }
             else
             {
+                PaymentUtil.paySuccess += OnBuyResult;
                 PaymentUtil.self.Pay(price.payNum, true);
             }
         }
@@ -158,6 +158,7 @@ public class GunDetail : MonoBehaviour
 
     public void OnBuyResult(BuyResult result)
     {
+        PaymentUtil.paySuccess -= OnBuyResult;
         if (result == BuyResult.cancel)
         {
             Toast.MakeToast(Localization.Get("PAY_CANCEL"), ToastTime.Short);
