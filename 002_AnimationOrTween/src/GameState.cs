@@ -13,7 +13,6 @@ public class GameState : MonoBehaviour {
 	private float bulletTime = -1;
 	private float furiousTime = -1;
 	private float normalShootSpeed;
-	private bool completed;
 
 	void Awake(){
 		self = this;
@@ -82,10 +81,6 @@ public class GameState : MonoBehaviour {
 	}
 
 	public void MissionComplete(){
-		if(completed){
-			return;
-		}
-		completed = true;
 		// The panel reads this mission's figures before the statistic raises the level.
 		UIManager.self.completePanel.SetActive(true);
 		Player.self.GameStatistic();
