@@ -236,10 +236,12 @@ public class ShopTests : GameTest
 	public void ChestPicksByWeightAndDropsOwnedGuns()
 	{
 		ChestControl chest = Chest("MP5K");
+		GameObject shown = chest.objs[0];
 		chest.OpenChest();
 		EngineHost.Run(2.5f);
 		Assert.True(Data.Self.CheckGun("MP5K"));
 		Assert.Equal(9, chest.objs.Count);
+		Assert.True(!shown.activeSelf && shown.transform.localScale == Vector3.one && !chest.objs[0].activeSelf);
 		Weigh("MP5K", "medicine");
 		chest.OpenChest();
 		EngineHost.Run(2.5f);

@@ -119,6 +119,8 @@ public class ChestControl : MonoBehaviour {
             probability -= contents[i].probability;
         }
 
+        // Held apart: a gun reward removes its entry from objs before it is hidden.
+        GameObject rewardObj = objs[rewardIdx];
         // Placed one unit back along z from the chest.
         objs[rewardIdx].transform.position = transform.position - Vector3.forward;
 
@@ -131,8 +133,8 @@ public class ChestControl : MonoBehaviour {
         yield return new WaitForSeconds(1.5f);
 
         Reward(contents[rewardIdx].id, rewardIdx);
-        objs[rewardIdx].SetActive(false);
-        objs[rewardIdx].transform.localScale = scale;
+        rewardObj.SetActive(false);
+        rewardObj.transform.localScale = scale;
 
         // Resets the lid clip to its frozen first frame for the next open.
         animation.Stop(aniName);
