@@ -288,6 +288,11 @@ public class MissionTests : GameTest
 		Assert.Equal("A", p.Rank);
 		p.BeAttack(40);
 		Assert.Equal(130, p.Money);
+		// From level 2 the thresholds 200 and 250 reach the top level; the rest is kept.
+		float kept = p.PreExp + p.Exp - 450;
+		p.GameStatistic();
+		Assert.Equal(4, Data.Self.PlayerLevel);
+		Assert.Equal(kept, Data.Self.Experience, 2);
 	}
 
 	[Fact]

@@ -170,11 +170,11 @@ public class Player : MonoBehaviour {
         // Carries total experience through successive levelExps thresholds. Example: levelExps
         // {100, 150, 200}, level 0, PreExp 30, Exp 240, total 270. 270 >= 100 gives level 1 and
         // str 100. 270 >= 250 gives level 2 and str 250. 270 < 450 stops, leaving saved experience
-        // 20. At the last level the loop is skipped and experience just accumulates.
+        // 20. At the last level the loop stops or is skipped and experience just accumulates.
         int toLevel = config.Level;
         float str = 0;
         if (toLevel < config.levelExps.Length - 1) {
-            for (; PreExp + Exp >= config.levelExps[toLevel] + str; str += config.levelExps[toLevel], toLevel++, toLevel = Mathf.Clamp(toLevel, 0, config.levelExps.Length - 1)) {
+            for (; toLevel < config.levelExps.Length - 1 && PreExp + Exp >= config.levelExps[toLevel] + str; str += config.levelExps[toLevel], toLevel++, toLevel = Mathf.Clamp(toLevel, 0, config.levelExps.Length - 1)) {
             }
         }
         MissionAttribute ma1 = Data.Self.GetConfig<MissionAttribute>("mission");
