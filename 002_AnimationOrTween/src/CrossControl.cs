@@ -38,6 +38,11 @@ public class CrossControl : MonoBehaviour {
         shootIncrease = cc.shootIncrease;
     }
 
+    void OnDestroy() {
+        Joystick.moveEvent -= OnJoyMove;
+        CameraRotate.shootEvent -= OnShoot;
+    }
+
     void Update() {
         if (!joy.mPressed) {
             // Shrinks here only while the joystick is released. While pressed, OnJoyMove shrinks
