@@ -48,6 +48,7 @@ public class PlayAnimation : MonoBehaviour {
 		
 		ani[clipName].time = 0;
 		ani.Play(clipName);
+		StopAllCoroutines();
 		StartCoroutine(Check());
 	}
 	

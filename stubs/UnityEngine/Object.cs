@@ -173,6 +173,11 @@ namespace UnityEngine
 			EngineHost.Step(c);
 			return c;
 		}
+
+		public void StopAllCoroutines()
+		{
+			EngineHost.routines.RemoveAll(r => r.owner == this);
+		}
 	}
 
 	[AttributeUsage(AttributeTargets.Field)]
