@@ -174,10 +174,7 @@ namespace UnityEngine
 			return c;
 		}
 
-		public void StopAllCoroutines()
-		{
-			EngineHost.routines.RemoveAll(r => r.owner == this);
-		}
+		public void StopAllCoroutines() { EngineHost.routines.RemoveAll(c => c.owner == this); }
 	}
 
 	[AttributeUsage(AttributeTargets.Field)]
