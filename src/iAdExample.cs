@@ -7,10 +7,10 @@ public class iAdExample : MonoBehaviour {
 
 	void Awake() {
 		
-		iAdBannerController.instance.addEventListener("fail_to_receive_ad", OnFail);
-		iAdBannerController.instance.addEventListener("ad_loaded", OnLoaded);
-		iAdBannerController.instance.addEventListener("ad_view_loaded", OnViewLoaded);
-		iAdBannerController.instance.addEventListener("ad_view_finished", OnFinished);
+		iAdBannerController.instance.addEventListener(iAdBannerController.FAIL_TO_RECEIVE_AD, OnFail);
+		iAdBannerController.instance.addEventListener(iAdBannerController.AD_LOADED, OnLoaded);
+		iAdBannerController.instance.addEventListener(iAdBannerController.AD_VIEW_LOADED, OnViewLoaded);
+		iAdBannerController.instance.addEventListener(iAdBannerController.AD_VIEW_FINISHED, OnFinished);
 		
 	}
 	
