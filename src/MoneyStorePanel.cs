@@ -128,37 +128,37 @@ public class MoneyStorePanel : MonoBehaviour
 					Data.Self.Money += config.inAppPurchaseMoneys[0].gold;
 					Data.Self.LuckyCoin += config.inAppPurchaseMoneys[0].luckyCoin;
 					// umengAnalytics
-					Umeng.GA.Pay(  (double)1,  Umeng.GA.PaySource.Source10,  (double)config.inAppPurchaseMoneys[0].gold);
+					Umeng.GA.Pay(1, Umeng.GA.PaySource.Source10, config.inAppPurchaseMoneys[0].gold);
 						break;
 				case "002":
 					Data.Self.Money += config.inAppPurchaseMoneys[1].gold;
 					Data.Self.LuckyCoin += config.inAppPurchaseMoneys[1].luckyCoin;
 					// umengAnalytics
-					Umeng.GA.Pay(  (double)2,  Umeng.GA.PaySource.Source10,  (double)config.inAppPurchaseMoneys[1].gold);
+					Umeng.GA.Pay(2, Umeng.GA.PaySource.Source10, config.inAppPurchaseMoneys[1].gold);
 						break;
 				case "003":
 					Data.Self.Money += config.inAppPurchaseMoneys[2].gold;
 					Data.Self.LuckyCoin += config.inAppPurchaseMoneys[2].luckyCoin;
 					// umengAnalytics
-					Umeng.GA.Pay(  (double)5,  Umeng.GA.PaySource.Source10,  (double)config.inAppPurchaseMoneys[2].gold);
+					Umeng.GA.Pay(5, Umeng.GA.PaySource.Source10, config.inAppPurchaseMoneys[2].gold);
 						break;
 				case "004":
 					Data.Self.Money += config.inAppPurchaseMoneys[3].gold;
 					Data.Self.LuckyCoin += config.inAppPurchaseMoneys[3].luckyCoin;
 					// umengAnalytics
-					Umeng.GA.Pay(  (double)10,  Umeng.GA.PaySource.Source10,  (double)config.inAppPurchaseMoneys[3].gold);
+					Umeng.GA.Pay(10, Umeng.GA.PaySource.Source10, config.inAppPurchaseMoneys[3].gold);
 						break;
 				case "005":
 					Data.Self.Money += config.inAppPurchaseMoneys[4].gold;
 					Data.Self.LuckyCoin += config.inAppPurchaseMoneys[4].luckyCoin;
 					// umengAnalytics
-					Umeng.GA.Pay(  (double)20,  Umeng.GA.PaySource.Source10,  (double)config.inAppPurchaseMoneys[4].gold);
+					Umeng.GA.Pay(20, Umeng.GA.PaySource.Source10, config.inAppPurchaseMoneys[4].gold);
 						break;
 				case "006":
 					Data.Self.Money += config.inAppPurchaseMoneys[5].gold;
 					Data.Self.LuckyCoin += config.inAppPurchaseMoneys[5].luckyCoin;
 					// umengAnalytics
-					Umeng.GA.Pay(  (double)30,  Umeng.GA.PaySource.Source10,  (double)config.inAppPurchaseMoneys[5].gold);
+					Umeng.GA.Pay(30, Umeng.GA.PaySource.Source10, config.inAppPurchaseMoneys[5].gold);
 						break;
 				case "007":
 						break;
