@@ -169,22 +169,21 @@ public class Player : MonoBehaviour {
 
         // Carries total experience through successive levelExps thresholds. Example: levelExps
         // {100, 150, 200}, level 0, PreExp 30, Exp 240, total 270. 270 >= 100 gives level 1 and
-        // str 100. 270 >= 250 gives level 2 and str 250. 270 < 450 stops, leaving saved experience
-        // 20. At the last level the loop stops or is skipped and experience just accumulates.
+        // usedExp 100. 270 >= 250 gives level 2 and usedExp 250. 270 < 450 stops, leaving saved
+        // experience 20. At the last level the loop stops or is skipped and experience just accumulates.
         int toLevel = config.Level;
-        float str = 0;
+        float usedExp = 0;
         if (toLevel < config.levelExps.Length - 1) {
-            for (; toLevel < config.levelExps.Length - 1 && PreExp + Exp >= config.levelExps[toLevel] + str; str += config.levelExps[toLevel], toLevel++, toLevel = Mathf.Clamp(toLevel, 0, config.levelExps.Length - 1)) {
+            for (; toLevel < config.levelExps.Length - 1 && PreExp + Exp >= config.levelExps[toLevel] + usedExp; usedExp += config.levelExps[toLevel], toLevel++, toLevel = Mathf.Clamp(toLevel, 0, config.levelExps.Length - 1)) {
             }
         }
-        MissionAttribute ma1 = Data.Self.GetConfig<MissionAttribute>("mission");
-        Mission mission1 = ma1[Data.Self.CurrentMission + 1];
-        mission1.Unlocked = true;
+        Mission nextMission = ma[Data.Self.CurrentMission + 1];
+        nextMission.Unlocked = true;
 
         // Clamped so the highlight never passes the last mission.
-        Data.Self.HighlightMission = Mathf.Clamp(Data.Self.CurrentMission + 1, 0, ma1.missions.Length - 1);
+        Data.Self.HighlightMission = Mathf.Clamp(Data.Self.CurrentMission + 1, 0, ma.missions.Length - 1);
         Data.Self.Money += Money;
-        Data.Self.Experience = PreExp + Exp - str;
+        Data.Self.Experience = PreExp + Exp - usedExp;
         Data.Self.SetRankOfLevel(Data.Self.CurrentMission, Rank);
 		Umeng.GA.Bonus(Money, Umeng.GA.BonusSource.Source4);
         config.Level = toLevel;
