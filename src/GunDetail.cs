@@ -6,8 +6,7 @@ public static class UISpriteExtensions
 {
     public static void FillSprite(this UISprite sprite, float current, float full)
     {
-        float fillAmount = current / full;
-        sprite.fillAmount = fillAmount;
+        sprite.fillAmount = current / full;
     }
 }
 
@@ -91,7 +90,7 @@ public class GunDetail : MonoBehaviour
     {
         GunAttribute gunAttribute = Data.Self[Data.Self.CurrentChooseGun] as GunAttribute;
 
-        nameLabel.text = string.Empty + gunAttribute.gunKey;
+        nameLabel.text = gunAttribute.gunKey;
         icon.spriteName = gunAttribute.iconName;
         icon.MakePixelPerfect();
 
@@ -152,8 +151,7 @@ public class GunDetail : MonoBehaviour
 
     private void FillSprite(UISprite sprite, float current, float full)
     {
-        float fillAmount = current / full;
-        sprite.fillAmount = fillAmount;
+        sprite.fillAmount = current / full;
     }
 
     public void OnBuyResult(BuyResult result)
